@@ -1,0 +1,211 @@
+using System;
+using System.Linq;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Windows;
+using System.Windows.Media.Animation;
+using System.Windows.Controls;
+using GalvoRa.assets.core;
+using Microsoft.CSharp.RuntimeBinder;
+using System.Collections.Generic;
+using GalvoRa.assets.window;
+using System.Collections.ObjectModel;
+using GalvoRa.Properties;
+
+namespace GalvoRa.assets.pages
+{
+    /// <summary>
+    /// Логика взаимодействия для edit.xaml
+    /// </summary>
+    public partial class edit : Page
+    {
+        private JPApplication App;
+        Site site;
+        JPSiteGroup group;
+        JPSiteGroup NewGroup;
+
+        public edit(JPApplication App, JPSiteGroup group, Site site)
+        {
+            this.App = App;
+            this.site = site;
+            this.group = group;
+            InitializeComponent();
+        }
+
+        private void btnCancelClick(object sender, RoutedEventArgs e)
+        {
+            App.mainWindow.frame.Navigate(new list(App, group));
+        }
+
+        private void btnDoneClick(object sender, RoutedEventArgs e)
+        {
+            // A fresh Site is built from the rows, so any early return leaves the original entry
+            // untouched.
+            Site s = new Site();
+            s.CustomFields= new Dictionary<string, string>();
+            foreach (dynamic iteml in fiel.Items)
+            {
+                if ((string) iteml.Key == "Name")
+                {
+                    // Only the fixed first row has a read-only key. A row the user adds with the
+                    // key "Name" is editable, so it falls through to the branches below.
+                    if (iteml.IsReadOnly == true)
+                    {
+                        if (string.IsNullOrWhiteSpace(iteml.Value))
+                        {
+                            var Error = new ErrorDialog("Error in the name", "Name can not be empty!");
+                            Error.ShowDialog();
+                            return;
+                        }
+                        // Keeping the entry's current name is allowed, because that name is
+                        // already taken by this entry in the group.
+                        if (iteml.Value == site.Name || (bool)group.IsFree((string)iteml.Value)) s.Name = (string)iteml.Value;
+                        else
+                        {
+                            var Error = new ErrorDialog("Error in the name", "This name is occupied!");
+                            Error.ShowDialog();
+                            return;
+                        }
+                        continue;
+                    }
+                }
+                if ((string)iteml.Key == "Address")
+                {
+                    s.Address = (string)iteml.Value;
+                }
+                else if ((string)iteml.Key == "Login")
+                {
+                    s.Login = (string)iteml.Value;
+                }
+                else if ((string)iteml.Key == "Password")
+                {
+                    s.Password = (string)iteml.Value;
+                }
+                else if ((string)iteml.Key == "Mail")
+                {
+                    s.Mail = (string)iteml.Value;
+                }
+                else
+                {
+                    // Custom rows with a blank key or blank value are dropped rather than saved.
+                    if (!string.IsNullOrWhiteSpace((string)iteml.Key) && !string.IsNullOrWhiteSpace((string)iteml.Value))
+                    {
+                        var name = (string) iteml.Key;
+                        // A custom key that matches a configured service name gets "_" added, so
+                        // it stays apart from those names.
+                        if (Config.Default.ServiceName.Contains(name))
+                        {
+                            name += "_";
+                        }
+                        // A duplicate custom key stops the whole save with no message. The
+                        // original entry stays in its group, unchanged.
+                        if (s.CustomFields.ContainsKey(name))
+                            return;
+                        s.CustomFields.Add(name, (string) iteml.Value);
+                    }
+                }
+            }
+            NewGroup = (JPSiteGroup)groups.SelectedItem;
+            // The old entry is removed before the new one is added. This lets the entry stay in
+            // the same group without being listed twice. If the removal fails, nothing is saved
+            // and the page stays open.
+            if (group.Remove(site))
+            {
+                NewGroup.Add(s);
+
+                App.Sites.Save(App.PathSites);
+                App.Icon.UpdateMenu();
+                App.mainWindow.frame.Navigate(new detail(App, NewGroup, s));
+
+                // This is set only after the local save succeeds, so cloud sync runs only for
+                // changes that were written.
+                App.NeedUpdateDrive = true;
+            }
+        }
+        private ObservableCollection<FieldForEdit> EditFields { get; set; }
+        private void btnAddFieldClick(object sender, RoutedEventArgs e)
+        {
+            EditFields.Add(new FieldForEdit
+            {
+                Key = "",
+                Value = "",
+                IsReadOnly = false,
+            });
+        }
+
+        private void btnGenPassClic(object sender, RoutedEventArgs e)
+        {
+            var PasDialog = new PasGenerate(App);
+            PasDialog.ShowDialog();
+        }
+
+        private void pageLoaded(object sender, RoutedEventArgs e)
+        {
+            tbName.Text = site.Name;
+            // The list is built on Loaded, not in the constructor. The five fixed rows come first,
+            // with read-only keys, and Done uses that flag to find the name row.
+            EditFields = new ObservableCollection<FieldForEdit>();
+            EditFields.Add(new FieldForEdit
+            {
+                Key = "Name",
+                Value = site.Name,
+                IsReadOnly = true,
+            });
+            EditFields.Add(new FieldForEdit
+            {
+                Key = "Address",
+                Value = site.Address,
+                IsReadOnly = true,
+            });
+            EditFields.Add(new FieldForEdit
+            {
+                Key = "Login",
+                Value = site.Login,
+                IsReadOnly = true,
+            });
+            EditFields.Add(new FieldForEdit
+            {
+                Key = "Password",
+                Value = site.Password,
+                IsReadOnly = true,
+            });
+            EditFields.Add(new FieldForEdit
+            {
+                Key = "Mail",
+                Value = site.Mail,
+                IsReadOnly = true,
+            });
+            if (site.CustomFields != null)
+            {
+                foreach (var item in site.CustomFields)
+                {
+                    EditFields.Add(new FieldForEdit
+                    {
+                        Key = item.Key,
+                        Value = item.Value,
+                        IsReadOnly = false,
+                    });
+                }
+            }
+            fiel.ItemsSource = EditFields;
+
+            groups.Items.Add(App.Sites.Default);
+            groups.Items.Add(App.Sites.Favorite);
+            // This loop variable shadows the field. After the loop, "group" again means the
+            // entry's current group.
+            foreach (var group in App.Sites.CustomGroups)
+            {
+                groups.Items.Add(group);
+            }
+            // The combo item is matched to the current group by its displayed name. If two groups
+            // share a name, the last match wins.
+            for (int i = 0; i < groups.Items.Count; i++)
+            {
+                if (group.Name == groups.Items[i].ToString())
+                {
+                    groups.SelectedIndex = i;
+                }
+            }
+        }
+    }
+}
