@@ -58,7 +58,7 @@ namespace GalvoRa.assets.core
                 }
                 // Backups are stored as backups/Y/M/D/FullName.b; File.Copy does not overwrite, so
                 // a duplicate name fails and returns false.
-                File.Copy(Directory.GetCurrentDirectory() + "/data/db.sites", this.path + bkpInfo.Path + bkpInfo.FullName + ".b");
+                File.Copy(App.PathSites, this.path + bkpInfo.Path + bkpInfo.FullName + ".b");
                 Load();
                 return true;
             }

@@ -19,6 +19,8 @@ namespace GalvoRa.assets.core
         public bool NeedUpdateDrive { private get; set; }
         public Drive Drive { get; private set; }
         public JPSite Sites { get; private set; }
+        public JPLanguage language { get; private set; }
+        public Backups backups { get; private set; }
 
         /// <summary>
         /// Order matters: the icon folder and site list must exist before JPNotify builds its menu,
@@ -31,6 +33,8 @@ namespace GalvoRa.assets.core
             mainWindow = mw;
             CreateFolder();
             InitSites();
+            language = new JPLanguage(AppDomain.CurrentDomain.BaseDirectory + "language.txt");
+            backups = new Backups(this);
             Icon = new JPNotify(this);
             Drive = new Drive(this);
         }
@@ -99,6 +103,24 @@ namespace GalvoRa.assets.core
             Sites = JPSite.Open(PathSites);
             Sites.Favorite.Name = "Favorite";
             Sites.Default.Name = "Default";
+        }
+
+        public void ReloadSites()
+        {
+            InitSites();
+            Icon.UpdateMenu();
+        }
+
+        public bool IsValidSitesFile(string path)
+        {
+            try
+            {
+                return File.Exists(path) && JPSite.Open(path) != null;
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         private void CreateFolder()

@@ -26,6 +26,7 @@ namespace GalvoRa.assets.core
 
             UpdateMenu();
             Icon.ContextMenuStrip = menu;
+            Icon.MouseDoubleClick += IconMouseDoubleClick;
 
             Icon.Icon = Resource.tIcon;
             Icon.Text = "GalvoRa 5";
@@ -168,7 +169,8 @@ namespace GalvoRa.assets.core
         private void cloudClick(Object sender, EventArgs e)
         {
             if (!App.IsShow) App.JPShow();
-            App.mainWindow.frame.Navigate(new cloud(App));
+            if (App.Drive.IsConnected) App.mainWindow.frame.Navigate(new cloud(App));
+            else App.mainWindow.frame.Navigate(new cloudLogin(App));
         }
 
         private void exitClick(Object sender, EventArgs e)

@@ -58,7 +58,7 @@ namespace GalvoRa.assets.pages
         {
             if (sites.SelectedIndex != -1)
             {
-                Site site = sites.SelectedItem as Site;
+                Site site = (Site)sites.SelectedItem;
 
                 // Removal from the display list, the title count and the tray menu happens only
                 // when the group reports the site was removed.
@@ -84,7 +84,7 @@ namespace GalvoRa.assets.pages
         {
             if (sites.SelectedIndex != -1)
             {
-                Site site = sites.SelectedItem as Site;
+                Site site = (Site)sites.SelectedItem;
 
                 App.mainWindow.frame.Navigate(new detail(App, group, site));
             }
@@ -97,7 +97,7 @@ namespace GalvoRa.assets.pages
         {
             if (sites.SelectedIndex != -1)
             {
-                Site site = sites.SelectedItem as Site;
+                Site site = (Site)sites.SelectedItem;
 
                 App.mainWindow.frame.Navigate(new edit(App, group, site));
             }

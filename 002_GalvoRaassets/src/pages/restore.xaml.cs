@@ -44,7 +44,7 @@ namespace GalvoRa.assets.pages
 
         private void btnCancelClick(object sender, RoutedEventArgs e)
         {
-            App.mainWindow.frame.Navigate(new list(App));
+            App.mainWindow.frame.Navigate(new listGroup(App));
         }
 
         private void btnDeleteClick(object sender, RoutedEventArgs e)
@@ -77,7 +77,7 @@ namespace GalvoRa.assets.pages
                
                 File.Copy(dc.Value, App.PathSites, true);
                 App.ReloadSites();
-                App.mainWindow.frame.Navigate(new list(App));
+                App.mainWindow.frame.Navigate(new listGroup(App));
             }
         }
 
