@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -31,9 +32,10 @@ namespace GalvoRa.Tests
                     HttpListenerContext context;
                     try { context = server.GetContext(); } catch (HttpListenerException) { return; }
                     requests++;
-                    bool found = context.Request.Url.AbsolutePath == "/favicon.ico";
-                    context.Response.StatusCode = found ? 200 : 404;
-                    if (found) context.Response.OutputStream.Write(new byte[] { 0, 0, 1, 0 }, 0, 4);
+                    string asked = context.Request.Url.AbsolutePath;
+                    byte[] body = asked == "/favicon.ico" ? new byte[] { 0, 0, 1, 0 } : asked == "/" ? Encoding.ASCII.GetBytes("<html></html>") : null;
+                    context.Response.StatusCode = body != null ? 200 : 404;
+                    if (body != null) context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
                 }
             });
@@ -57,6 +59,15 @@ namespace GalvoRa.Tests
             Assert.Equal(new byte[] { 0, 0, 1, 0 }, File.ReadAllBytes(path));
             Assert.Equal(path, JPIconLoader.Icon(site, folder));
             Assert.Equal(asked, requests);
+        }
+
+        [Fact]
+        public void FaviconOfASiteAddressIsTheIconAndNotThePage()
+        {
+            string path = Favicon.LoadFavicon(address, Path.GetRandomFileName());
+
+            Assert.Equal(new byte[] { 0, 0, 1, 0 }, File.ReadAllBytes(path));
+            File.Delete(path);
         }
 
         [Fact]

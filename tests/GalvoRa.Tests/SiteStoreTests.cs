@@ -1,7 +1,10 @@
 using GalvoRa.assets.core;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 namespace GalvoRa.Tests
@@ -41,7 +44,20 @@ namespace GalvoRa.Tests
             JPSite store = JPSite.Open(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
 
             Assert.True(store.Favorite.IsComon && store.Default.IsComon);
+            Assert.Equal("groupFavorite", store.Favorite.Name);
+            Assert.Equal("groupDefault", store.Default.ToString());
             Assert.Equal(0, store.Favorite.Count + store.Default.Count + store.CustomGroups.Count);
+        }
+
+        [Fact]
+        public void OpenRefusesAFileThatHoldsOtherTypes()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            using (FileStream stream = File.Create(path))
+                new BinaryFormatter().Serialize(stream, new ArrayList { "mail" });
+
+            Assert.Throws<SerializationException>(() => JPSite.Open(path));
+            File.Delete(path);
         }
 
         [Fact]

@@ -18,17 +18,17 @@ namespace GalvoRa.assets.core
         public BackupInfo(JPApplication app)
         {
             App = app;
-            Year = DateTime.Now.Year.ToString();
-            Month = DateTime.Now.Month.ToString();
-            Day = DateTime.Now.Day.ToString();
+            // The clock is read once, so every part comes from the same moment.
+            DateTime now = DateTime.Now;
+            Year = now.Year.ToString();
+            Month = now.Month.ToString();
+            Day = now.Day.ToString();
             // Time parts use '%' rather than ':' because the value becomes part of a file name;
             // fields are not zero-padded, so 9:05 gives "9%5".
-            Time = DateTime.Now.Hour.ToString() + '%' + DateTime.Now.Minute.ToString() + '%' + DateTime.Now.Second.ToString() + '%' + DateTime.Now.Millisecond.ToString();
+            Time = now.Hour.ToString() + '%' + now.Minute.ToString() + '%' + now.Second.ToString() + '%' + now.Millisecond.ToString();
 
-            // Each DateTime.Now read is separate, so a tick across a second or day boundary can
-            // mix parts from two moments.
             FullName = Year + '_' + Month + '_' + Day + '_' + Time;
-            TimeString = DateTime.Now.Hour.ToString() + ':' + DateTime.Now.Minute.ToString() + ':' + DateTime.Now.Second.ToString();
+            TimeString = now.Hour.ToString() + ':' + now.Minute.ToString() + ':' + now.Second.ToString();
             MonthString = GetStringMonth(int.Parse(Month));
             Path = Year + '/' + Month + '/' + Day + '/';
             }

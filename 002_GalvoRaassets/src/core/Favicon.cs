@@ -28,8 +28,12 @@ namespace GalvoRa.assets.core
 
             }
             
-            // Forces the http scheme, so an https address is requested over plain http.
-            var uri = new UriBuilder(address) { Scheme = "http" }.Uri;
+            // Forces the http scheme, so an https address is requested over plain http; a default
+            // port is dropped with the scheme. The icon is favicon.ico beside the address's page.
+            var builder = new UriBuilder(address);
+            if (builder.Uri.IsDefaultPort) builder.Port = -1;
+            builder.Scheme = "http";
+            var uri = new Uri(builder.Uri, "favicon.ico");
             // Issues one request to check the URL, then a second one to download it.
             if (RemoteFileExists(uri.ToString()))
             {
@@ -76,10 +80,20 @@ namespace GalvoRa.assets.core
             {
                 try
                 {
-                    System.Drawing.Bitmap bitmap = ic.ToBitmap();
-                    // GetHbitmap creates a GDI handle that is not released here.
-                    IntPtr hBitmap = bitmap.GetHbitmap();
-                    isc = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                    using (ic)
+                    using (System.Drawing.Bitmap bitmap = ic.ToBitmap())
+                    {
+                        // The image is copied out of the GDI bitmap, so its handle is deleted after.
+                        IntPtr hBitmap = bitmap.GetHbitmap();
+                        try
+                        {
+                            isc = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                        }
+                        finally
+                        {
+                            DeleteObject(hBitmap);
+                        }
+                    }
                 }
                 catch
                 {
@@ -94,6 +108,9 @@ namespace GalvoRa.assets.core
             return isc;
 
         }
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// True only for a 200 response; redirects that end in 200 count, any error or other status

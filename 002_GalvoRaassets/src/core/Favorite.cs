@@ -105,9 +105,10 @@ namespace GalvoRa.assets.core
                             string tempPathToFile = Favicon.LoadFavicon(site.Address + "/favicon.ico", site.Name);
                             if (!string.IsNullOrWhiteSpace(tempPathToFile))
                             {
-                                // ToIcon returns null for an unreadable file; the resulting
-                                // exception lands in the catch and stops the remaining items.
-                                item.Image = Favicon.ToIcon(tempPathToFile).ToBitmap();
+                                // ToIcon returns null for an unreadable file; that item keeps
+                                // no image and the remaining items go on.
+                                var icon = Favicon.ToIcon(tempPathToFile);
+                                if (icon != null) item.Image = icon.ToBitmap();
                             }
                         }
 

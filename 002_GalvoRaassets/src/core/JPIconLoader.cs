@@ -42,6 +42,8 @@ namespace GalvoRa.assets.core
             else
             {
                 UriBuilder uriBuilder = new UriBuilder(site.Address);
+                // A default port goes with the scheme, so https://host/ becomes http://host/.
+                if (uriBuilder.Uri.IsDefaultPort) uriBuilder.Port = -1;
                 uriBuilder.Scheme = "http";
                 Uri baseUri = uriBuilder.Uri;
                 if (RemoteFileExists(baseUri.ToString() + "favicon.ico"))

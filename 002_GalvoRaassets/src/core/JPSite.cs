@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace GalvoRa.assets.core
@@ -40,6 +42,7 @@ namespace GalvoRa.assets.core
             using (System.IO.FileStream sr = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new SitesBinder();
                 jp = binaryFormatter.Deserialize(sr) as JPSite;
             }
             return jp;
@@ -58,6 +61,29 @@ namespace GalvoRa.assets.core
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
                 binaryFormatter.Serialize(sr, this);
+            }
+        }
+
+        /// <summary>
+        /// Lets the file name only the types that a site list is made of, so a file that another
+        /// party replaced cannot make BinaryFormatter build any other object.
+        /// </summary>
+        private sealed class SitesBinder : SerializationBinder
+        {
+            private static readonly Type[] Known = { typeof(JPSite), typeof(JPSiteGroup), typeof(Site), typeof(string), typeof(DateTime), typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), EqualityComparer<string>.Default.GetType().GetGenericTypeDefinition() };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsKnown(type)) throw new SerializationException("The sites file names a type it may not hold: " + typeName);
+                return type;
+            }
+
+            private static bool IsKnown(Type type)
+            {
+                if (type.IsArray) return IsKnown(type.GetElementType());
+                if (type.IsGenericType) return Known.Contains(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsKnown);
+                return Known.Contains(type);
             }
         }
     }

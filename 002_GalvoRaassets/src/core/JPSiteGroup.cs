@@ -93,7 +93,7 @@ namespace GalvoRa.assets.core
         {
             this.IsComon = IsComon;
             Sites = new List<Site>();
-            RealName = Name;
+            this.Name = Name;
             path = BGpath;
         }
         /// <summary>
@@ -103,7 +103,7 @@ namespace GalvoRa.assets.core
         {
             this.IsComon = IsComon;
             this.Sites = Sites;
-            RealName = Name;
+            this.Name = Name;
             path = BGpath;
         }
         /// <summary>

@@ -24,9 +24,10 @@ namespace GalvoRa.assets.pages
                 this.imgProcces.Visibility = Visibility.Visible;
             }
 
-            // The handler is never removed, so every page instance built here navigates to the
-            // cloud page on each later login.
-            this.App.Drive.Logined += Drive_Logined;
+            // Only the page on show listens, so a page that was left does not navigate on a later
+            // login.
+            Loaded += (sender, e) => this.App.Drive.Logined += Drive_Logined;
+            Unloaded += (sender, e) => this.App.Drive.Logined -= Drive_Logined;
         }
 
         private void Drive_Logined()

@@ -57,9 +57,10 @@ namespace GalvoRa.assets.pages
                             Error.ShowDialog();
                             return;
                         }
-                        // Keeping the entry's current name is allowed, because that name is
-                        // already taken by this entry in the group.
-                        if (iteml.Value == site.Name || (bool)group.IsFree((string)iteml.Value)) s.Name = (string)iteml.Value;
+                        // The name must be free in the group the entry goes to. Keeping the current
+                        // name in the same group is allowed, because this entry holds it there.
+                        JPSiteGroup target = (JPSiteGroup)groups.SelectedItem;
+                        if ((iteml.Value == site.Name && target == group) || (bool)target.IsFree((string)iteml.Value)) s.Name = (string)iteml.Value;
                         else
                         {
                             var Error = new ErrorDialog("Error in the name", "This name is occupied!");
@@ -97,10 +98,14 @@ namespace GalvoRa.assets.pages
                         {
                             name += "_";
                         }
-                        // A duplicate custom key stops the whole save with no message. The
+                        // A duplicate custom key stops the whole save with a message. The
                         // original entry stays in its group, unchanged.
                         if (s.CustomFields.ContainsKey(name))
+                        {
+                            var Error = new ErrorDialog("Error in the fields", "The field " + name + " is there twice!");
+                            Error.ShowDialog();
                             return;
+                        }
                         s.CustomFields.Add(name, (string) iteml.Value);
                     }
                 }
@@ -189,6 +194,8 @@ namespace GalvoRa.assets.pages
             }
             fiel.ItemsSource = EditFields;
 
+            // Loaded runs again when the frame comes back to this page, so the list starts empty.
+            groups.Items.Clear();
             groups.Items.Add(App.Sites.Default);
             groups.Items.Add(App.Sites.Favorite);
             // This loop variable shadows the field. After the loop, "group" again means the

@@ -136,9 +136,9 @@ namespace GalvoRa.assets.pages
                 {
                     Group.Name = tbName.Text;
                     // SelectedItem is a dictionary pair; Key is the pack URI that gets stored as
-                    // the icon path.
+                    // the icon path. With nothing selected the stored path stays.
                     dynamic item = icons.SelectedItem;
-                    Group.path = item.Key;
+                    if (item != null) Group.path = item.Key;
 
                     App.Sites.Save(App.PathSites);
                     App.mainWindow.frame.Navigate(new listGroup(App));

@@ -179,9 +179,13 @@ namespace GalvoRa.assets.pages
                 fileString += "___________________________________________________________________________________\n";
             }
 
-            // The file is made relative to the current working directory and overwritten each
-            // time.
-            using (StreamWriter streamWriter = File.CreateText("imported.txt"))
+            // The file holds every password as plain text, so it is written only where the user
+            // chooses, not left in the working directory.
+            System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
+            saveFileDialog.Filter = "Text (*.txt)|*.txt";
+            saveFileDialog.FileName = "imported.txt";
+            if (saveFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
+            using (StreamWriter streamWriter = File.CreateText(saveFileDialog.FileName))
             {
                 // WriteLine adds one more line break after the text, which already ends with one.
                 streamWriter.WriteLine(fileString);
@@ -198,12 +202,12 @@ namespace GalvoRa.assets.pages
             {
                 JPSiteGroup group = sites.SelectedItem as JPSiteGroup;
 
-                // Clearing the site list does not refresh the group view, so any shown count stays
-                // stale until the page reloads.
                 group.Sites.Clear();
+                sites.Items.Refresh();
 
-                // This save does not set NeedUpdateDrive, unlike the delete and edit paths.
                 App.Sites.Save(App.PathSites);
+                App.Icon.UpdateMenu();
+                App.NeedUpdateDrive = true;
             }
         }
     }

@@ -91,9 +91,12 @@ namespace GalvoRa.assets.pages
                         if (Properties.Config.Default.ServiceName.Contains(key))
                             key += "_";
                         // A duplicate custom key (after the suffix) ends the handler without
-                        // saving or showing a dialog.
+                        // saving, and says so.
                         if (s.CustomFields.ContainsKey(key))
+                        {
+                            new ErrorDialog("Error in the fields", "The field " + key + " is there twice!").ShowDialog();
                             return;
+                        }
                         s.CustomFields.Add(key, f.Value);
                     }
                 }
@@ -126,6 +129,7 @@ namespace GalvoRa.assets.pages
         private void pageLoaded(object sender, RoutedEventArgs e)
         {
             AddDefaultFields();
+            groups.Items.Clear();
             groups.Items.Add(App.Sites.Default);
             groups.Items.Add(App.Sites.Favorite);
             foreach (JPSiteGroup g in App.Sites.CustomGroups)

@@ -69,7 +69,13 @@ namespace GalvoRa.assets.pages
             if (list.SelectedIndex != -1)
             {
                 dynamic dc = list.SelectedItem;
-                // Deleting first means a failing copy leaves no sites file at all.
+                // The sites file is replaced only when the backup opens as a site list; a missing,
+                // locked or broken backup leaves it as it is.
+                if (!App.IsValidSitesFile(dc.Value))
+                {
+                    new GalvoRa.assets.window.ErrorDialog("Error in the backup", "This backup can not be read!").ShowDialog();
+                    return;
+                }
                 if (File.Exists(App.PathSites))
                 {
                     File.Delete(App.PathSites);

@@ -35,7 +35,7 @@ namespace GalvoRa.assets.window
 
         private void Generate()
         {
-            Random rnd = new CryptoRandom();
+            CryptoRandom rnd = new CryptoRandom();
             string pass = "";
 
             var symb = "0123456789";
@@ -78,6 +78,7 @@ namespace GalvoRa.assets.window
                 }
             }
 
+            rnd.Dispose();
             Password = pass;
             this.tbPassword.Text = pass;
         }
@@ -147,9 +148,14 @@ namespace GalvoRa.assets.window
             this.Generate();
         }
 
-        private sealed class CryptoRandom : Random
+        private sealed class CryptoRandom : Random, IDisposable
         {
             private readonly RNGCryptoServiceProvider provider = new RNGCryptoServiceProvider();
+
+            public void Dispose()
+            {
+                provider.Dispose();
+            }
 
             /// <summary>
             /// Keeps the top 53 random bits, since a double mantissa holds 53 bits, and divides by
