@@ -81,7 +81,7 @@ namespace GalvoRa.assets.core
                         {
                             ToolStripMenuItem fav = new ToolStripMenuItem();
                             fav.Text = App.Sites.Favorite.Sites[i].Name;
-                            fav.Click += new EventHandler(favoiteClick);
+                            fav.Click += new EventHandler(favoriteClick);
                             fav.Font = Verdana;
                             //загружаем иконки сайтов
                             try
@@ -191,7 +191,7 @@ namespace GalvoRa.assets.core
         /// Looks up the site by its menu text, so it relies on favourite names being unique within
         /// the group.
         /// </summary>
-        private void favoiteClick(Object sender, EventArgs e)
+        private void favoriteClick(Object sender, EventArgs e)
         {
             ToolStripMenuItem smi = sender as ToolStripMenuItem;
             App.mainWindow.frame.Navigate(new detail(App, App.Sites.Favorite, App.Sites.Favorite.GetByName(smi.Text)));

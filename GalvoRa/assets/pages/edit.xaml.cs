@@ -43,15 +43,15 @@ namespace GalvoRa.assets.pages
             // untouched.
             Site s = new Site();
             s.CustomFields= new Dictionary<string, string>();
-            foreach (dynamic iteml in fiel.Items)
+            foreach (dynamic field in fiel.Items)
             {
-                if ((string) iteml.Key == "Name")
+                if ((string) field.Key == "Name")
                 {
                     // Only the fixed first row has a read-only key. A row the user adds with the
                     // key "Name" is editable, so it falls through to the branches below.
-                    if (iteml.IsReadOnly == true)
+                    if (field.IsReadOnly == true)
                     {
-                        if (string.IsNullOrWhiteSpace(iteml.Value))
+                        if (string.IsNullOrWhiteSpace(field.Value))
                         {
                             var Error = new ErrorDialog("Error in the name", "Name can not be empty!");
                             Error.ShowDialog();
@@ -60,7 +60,7 @@ namespace GalvoRa.assets.pages
                         // The name must be free in the group the entry goes to. Keeping the current
                         // name in the same group is allowed, because this entry holds it there.
                         JPSiteGroup target = (JPSiteGroup)groups.SelectedItem;
-                        if ((iteml.Value == site.Name && target == group) || (bool)target.IsFree((string)iteml.Value)) s.Name = (string)iteml.Value;
+                        if ((field.Value == site.Name && target == group) || (bool)target.IsFree((string)field.Value)) s.Name = (string)field.Value;
                         else
                         {
                             var Error = new ErrorDialog("Error in the name", "This name is occupied!");
@@ -70,28 +70,28 @@ namespace GalvoRa.assets.pages
                         continue;
                     }
                 }
-                if ((string)iteml.Key == "Address")
+                if ((string)field.Key == "Address")
                 {
-                    s.Address = (string)iteml.Value;
+                    s.Address = (string)field.Value;
                 }
-                else if ((string)iteml.Key == "Login")
+                else if ((string)field.Key == "Login")
                 {
-                    s.Login = (string)iteml.Value;
+                    s.Login = (string)field.Value;
                 }
-                else if ((string)iteml.Key == "Password")
+                else if ((string)field.Key == "Password")
                 {
-                    s.Password = (string)iteml.Value;
+                    s.Password = (string)field.Value;
                 }
-                else if ((string)iteml.Key == "Mail")
+                else if ((string)field.Key == "Mail")
                 {
-                    s.Mail = (string)iteml.Value;
+                    s.Mail = (string)field.Value;
                 }
                 else
                 {
                     // Custom rows with a blank key or blank value are dropped rather than saved.
-                    if (!string.IsNullOrWhiteSpace((string)iteml.Key) && !string.IsNullOrWhiteSpace((string)iteml.Value))
+                    if (!string.IsNullOrWhiteSpace((string)field.Key) && !string.IsNullOrWhiteSpace((string)field.Value))
                     {
-                        var name = (string) iteml.Key;
+                        var name = (string) field.Key;
                         // A custom key that matches a configured service name gets "_" added, so
                         // it stays apart from those names.
                         if (Config.Default.ServiceName.Contains(name))
@@ -106,7 +106,7 @@ namespace GalvoRa.assets.pages
                             Error.ShowDialog();
                             return;
                         }
-                        s.CustomFields.Add(name, (string) iteml.Value);
+                        s.CustomFields.Add(name, (string) field.Value);
                     }
                 }
             }

@@ -38,7 +38,7 @@ namespace GalvoRa.assets.window
             CryptoRandom rnd = new CryptoRandom();
             string pass = "";
 
-            var symb = "0123456789";
+            var numbers = "0123456789";
             var symbols = "!@#$%^&*()_+{}[]|*~<>";
             var letters = "abcdefghijklmnopqrstuvwxyz";
 
@@ -54,7 +54,7 @@ namespace GalvoRa.assets.window
                 var type = rnd.Next(0, 3);
                 switch (type)
                 {
-                    case 0: if (cb123.IsChecked.Value) pass += symb[rnd.Next(0, symb.Length)].ToString(); break;
+                    case 0: if (cb123.IsChecked.Value) pass += numbers[rnd.Next(0, numbers.Length)].ToString(); break;
                     case 1: if (cbSymb.IsChecked.Value) pass += symbols[rnd.Next(0, symbols.Length)].ToString(); break;
                     case 2: if (cbAbc.IsChecked.Value)
                         {
