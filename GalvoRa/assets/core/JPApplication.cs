@@ -4,7 +4,6 @@ using GalvoRa.Properties;
 using System;
 using System.IO;
 using System.Windows;
-using Drive = GalvoRa.assets.core.JPOneDrive;
 
 namespace GalvoRa.assets.core
 {
@@ -17,7 +16,7 @@ namespace GalvoRa.assets.core
         public string PathSites { get; private set; }
         public string PathIcon { get; private set; }
         public bool NeedUpdateDrive { private get; set; }
-        public Drive Drive { get; private set; }
+        public JPOneDrive Drive { get; private set; }
         public JPSite Sites { get; private set; }
         public JPLanguage language { get; private set; }
         public Backups backups { get; private set; }
@@ -36,7 +35,7 @@ namespace GalvoRa.assets.core
             language = new JPLanguage(AppDomain.CurrentDomain.BaseDirectory + "language.txt");
             backups = new Backups(this);
             Icon = new JPNotify(this);
-            Drive = new Drive(this);
+            Drive = new JPOneDrive(this);
         }
 
         public void JPShow()

@@ -24,13 +24,12 @@ namespace GalvoRa.assets.core
         /// </summary>
         public static async Task<string> TaskIcon(Site site, string path)
         {
-            string res = await Task.Factory.StartNew(() =>
+            return await Task.Factory.StartNew(() =>
             {
                 var r = Load(path, site);
                 if (string.IsNullOrWhiteSpace(r)) return "";
                 return r;
             });
-            return res;
         }
 
         private static string Load(string path, Site site)
@@ -66,7 +65,7 @@ namespace GalvoRa.assets.core
         {
             try
             {
-                using (HttpWebResponse response = (HttpWebResponse)((HttpWebRequest)WebRequest.Create(url)).GetResponse()) return response.StatusCode == HttpStatusCode.OK;
+                using (HttpWebResponse response = (HttpWebResponse)WebRequest.Create(url).GetResponse()) return response.StatusCode == HttpStatusCode.OK;
             }
             catch
             {

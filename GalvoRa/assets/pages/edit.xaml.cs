@@ -53,18 +53,16 @@ namespace GalvoRa.assets.pages
                     {
                         if (string.IsNullOrWhiteSpace(field.Value))
                         {
-                            var Error = new ErrorDialog("Error in the name", "Name can not be empty!");
-                            Error.ShowDialog();
+                            new ErrorDialog("Error in the name", "Name can not be empty!").ShowDialog();
                             return;
                         }
                         // The name must be free in the group the entry goes to. Keeping the current
                         // name in the same group is allowed, because this entry holds it there.
                         JPSiteGroup target = (JPSiteGroup)groups.SelectedItem;
-                        if ((field.Value == site.Name && target == group) || (bool)target.IsFree((string)field.Value)) s.Name = (string)field.Value;
+                        if ((field.Value == site.Name && target == group) || target.IsFree((string)field.Value)) s.Name = (string)field.Value;
                         else
                         {
-                            var Error = new ErrorDialog("Error in the name", "This name is occupied!");
-                            Error.ShowDialog();
+                            new ErrorDialog("Error in the name", "This name is occupied!").ShowDialog();
                             return;
                         }
                         continue;
@@ -102,8 +100,7 @@ namespace GalvoRa.assets.pages
                         // original entry stays in its group, unchanged.
                         if (s.CustomFields.ContainsKey(name))
                         {
-                            var Error = new ErrorDialog("Error in the fields", "The field " + name + " is there twice!");
-                            Error.ShowDialog();
+                            new ErrorDialog("Error in the fields", "The field " + name + " is there twice!").ShowDialog();
                             return;
                         }
                         s.CustomFields.Add(name, (string) field.Value);
@@ -140,8 +137,7 @@ namespace GalvoRa.assets.pages
 
         private void btnGenPassClic(object sender, RoutedEventArgs e)
         {
-            var PasDialog = new PasGenerate(App);
-            PasDialog.ShowDialog();
+            new PasGenerate(App).ShowDialog();
         }
 
         private void pageLoaded(object sender, RoutedEventArgs e)
